@@ -1,0 +1,5 @@
+namespace ScaResolver.Verbs;
+
+public enum SeverityThreshold
+{
+}
