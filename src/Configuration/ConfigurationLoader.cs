@@ -235,7 +235,7 @@ public class ConfigurationLoader : IConfigurationLoader
 
             string contents = sr.ReadToEnd();
 
-            bool yamlFileIsEmpty = !contents.Split('\n').Select(c => c.TrimStart()).Any(ValidLine);
+            bool yamlFileIsEmpty = !contents.Split('\n').Select(c => c.Trim()).Any(ValidLine);
 
             return (deserializer.Deserialize<Dictionary<object, object>>(contents) != null, yamlFileIsEmpty);
         }
