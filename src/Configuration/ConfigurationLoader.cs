@@ -32,7 +32,7 @@ public class ConfigurationLoader : IConfigurationLoader
         // Any extension other than ini, yml or yaml is read as INI; only a null or blank path
         // yields no configuration.
         var configurationFileType = GetConfigurationFileType(flags.ConfigFileLocation);
-        IScaResolverConfiguration? configuration = configurationFileType switch
+        return configurationFileType switch
         {
             ConfigurationFileType.Ini => LoadCustomIniConfiguration(flags.ConfigFileLocation!),
 
@@ -42,8 +42,6 @@ public class ConfigurationLoader : IConfigurationLoader
 
             _ => LoadCustomIniConfiguration(flags.ConfigFileLocation!),
         };
-
-        return configuration;
     }
 
     /// <summary>
