@@ -171,7 +171,7 @@ public class ConfigurationLoader : IConfigurationLoader
 
         objectHierarchy.AddRange(type.GetInterfaces());
 
-        object? optionAttribute = objectHierarchy
+        object? optionDefaultValue = objectHierarchy
             .SelectMany(currentType => currentType
                 .FindMembers(MemberTypes.Property, BindingFlags.Public | BindingFlags.Instance,
                     (objMemberInfo, _) => propertyName == objMemberInfo.Name, null))
@@ -182,7 +182,7 @@ public class ConfigurationLoader : IConfigurationLoader
             .Select(c => c.TypedValue.Value)
             .FirstOrDefault();
 
-        return optionAttribute ?? (NonDefaultFromConfigurationFile.ContainsKey(propertyName)
+        return optionDefaultValue ?? (NonDefaultFromConfigurationFile.ContainsKey(propertyName)
             ? NonDefaultFromConfigurationFile[propertyName]
             : null);
     }
@@ -202,14 +202,14 @@ public class ConfigurationLoader : IConfigurationLoader
         UsingDeprecatedConfigurationIni = !IsUsingDefaultConfiguration(readConfigFromIni);
         builder = new ConfigurationBuilder<IScaResolverConfiguration>();
 
-        (bool configYamlFilePathExists, bool yamlFileIsValid) = CheckYamlFile(configYamlFilePath);
+        (bool configurationFileIsYaml, bool yamlFileIsEmpty) = CheckYamlFile(configYamlFilePath);
 
         // True when the YAML parses to a mapping or when it holds no meaningful lines.
-        IsYamlFileValid = configYamlFilePathExists || yamlFileIsValid;
+        IsYamlFileValid = configurationFileIsYaml || yamlFileIsEmpty;
 
         // YAML is added before INI, so YAML settings come first and INI only fills what YAML
         // leaves out.
-        if (configYamlFilePathExists)
+        if (configurationFileIsYaml)
         {
             builder.UseYamlFile(configYamlFilePath);
         }
@@ -223,7 +223,7 @@ public class ConfigurationLoader : IConfigurationLoader
     /// true when every line is blank, a comment or a document marker. A missing file or a parse
     /// error gives (false, false).
     /// </summary>
-    private static (bool configurationFileIsYaml, bool yamlFileIsValid) CheckYamlFile(string yamlFilePath)
+    private static (bool configurationFileIsYaml, bool yamlFileIsEmpty) CheckYamlFile(string yamlFilePath)
     {
         var deserializer = new Deserializer();
 
@@ -274,8 +274,8 @@ public class ConfigurationLoader : IConfigurationLoader
         // directory.
         string binaryDirectory = Path.GetDirectoryName(System.Diagnostics.Process.GetCurrentProcess().MainModule?.FileName) ??
                                  string.Empty;
-        string configYamlDirectory = Path.Combine(binaryDirectory, "Configuration.yml");
+        string configYamlFilePath = Path.Combine(binaryDirectory, "Configuration.yml");
         string configIni = Path.Combine(binaryDirectory, "Configuration.ini");
-        return (configYamlDirectory, configIni);
+        return (configYamlFilePath, configIni);
     }
 }
